@@ -1,0 +1,25 @@
+using UnityEngine;
+using System.Collections;
+
+public class strelaincell : MonoBehaviour {
+	public float k;
+		static Vector3 normPos;
+	// Use this for initialization
+	void Start () {
+		StartCoroutine(wait());
+	}
+	// Update is called once per frame
+	void Update () {
+	}
+	
+	IEnumerator wait() {
+		// After 1/k seconds this re-arms the arrow, moves the parent target to a new random spot,
+		// and removes itself.
+		yield return new WaitForSeconds(1f/k);
+		GameObject pq = GameObject.FindGameObjectWithTag("strela");
+		pq.GetComponent<fly>().enabled=true;
+		pq.GetComponent<DistanceJoint2D>().enabled=true;
+		transform.parent.GetComponent<movecell>().rand();
+		Destroy(gameObject);
+	}
+}
