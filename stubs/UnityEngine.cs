@@ -99,8 +99,8 @@ namespace UnityEngine {
 
 	// The frame loop: Start, Update, coroutines on the frame clock, then plain 2D physics.
 	public static class PlayerLoop {
-		public const float deltaTime = 1f / 60;
-		public static float time;
+		const float deltaTime = 1f / 60;
+		static float time;
 		internal class Routine { public GameObject owner; public IEnumerator body; public float at; public bool done; }
 		static List<Routine> routines = new List<Routine>();
 		static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
