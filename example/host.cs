@@ -116,8 +116,9 @@ public static class host {
 		bow.gameObject.AddComponent<LineRenderer>();
 		GameObject head = make("head", "Untagged", -8, -1);
 		head.AddComponent<headrotate>().k = 3;
-		make("face", "Untagged", -8, -1).AddComponent<SpriteRenderer>().enabled = false;
-		GameObject.scene.Last().transform.parent = head.transform;
+		GameObject face = make("face", "Untagged", -8, -1);
+		face.AddComponent<SpriteRenderer>().enabled = false;
+		face.transform.parent = head.transform;
 
 		GameObject arrow = make("arrow", "strela", -8, -2);
 		arrow.AddComponent<SpriteRenderer>();
