@@ -187,8 +187,8 @@ public static class host {
 	// One line of what the screen shows.
 	public static string screen() {
 		string s = Application.loadedLevelName;
-		foreach (GameObject g in GameObject.scene)
-			if (g.GetComponent<Text>() != null && g.GetComponent<Text>().text != "") s += " " + g.tag + "=" + g.GetComponent<Text>().text;
+		foreach (Text t in GameObject.scene.Select(g => g.GetComponent<Text>()))
+			if (t != null && t.text != "") s += " " + t.tag + "=" + t.text;
 		GameObject bow = GameObject.FindGameObjectWithTag("luk");
 		if (bow != null) s += " | bow " + f(bow.transform.rotation.eulerAngles.z) + "°";
 		GameObject arrow = GameObject.FindGameObjectWithTag("strela");
