@@ -140,6 +140,7 @@ namespace UnityEngine {
 			}
 			List<Collider2D> colliders = GameObject.scene.Select(g => g.GetComponent<Collider2D>()).Where(c => c != null).ToList();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
+			// Newest first, so a child (a target's bullseye) meets the arrow before its parent in the same step.
 			for (int i = colliders.Count - 1; i > 0; i--)
 				for (int j = i - 1; j >= 0; j--) {
 					Collider2D a = colliders[i], b = colliders[j];
