@@ -81,7 +81,7 @@ public class fly : MonoBehaviour {
 					GetComponent<Rigidbody2D>().isKinematic=false;
 					// Degrees are turned into radians. Sin gives x and cos gives y, so 0 degrees
 					// points along +y.
-					GetComponent<Rigidbody2D>().velocity = new Vector2(speed*Mathf.Sin(Angle/57.29578f), speed*Mathf.Cos(Angle/57.29578f) );
+					GetComponent<Rigidbody2D>().velocity = new Vector2(speed*Mathf.Sin(Angle/Mathf.Rad2Deg), speed*Mathf.Cos(Angle/Mathf.Rad2Deg) );
 					GetComponent<rotate>().enabled=true;
 					GetComponent<DistanceJoint2D>().enabled=false;
 					GetComponent<AudioSource>().Play();
@@ -95,9 +95,9 @@ public class fly : MonoBehaviour {
 					// This local k hides the field. It rests the arrow 0.5 units back along the
 					// aim, and the string middle sits 0.8666666 further on.
 					float k=-0.5f;
-					transform.position= new Vector2(luk.position.x+k*Mathf.Sin(Angle/57.29578f), luk.position.y+k*Mathf.Cos(Angle/57.29578f));
+					transform.position= new Vector2(luk.position.x+k*Mathf.Sin(Angle/Mathf.Rad2Deg), luk.position.y+k*Mathf.Cos(Angle/Mathf.Rad2Deg));
 					k+=0.8666666f;
-					luk.GetComponent<LineRenderer>().SetPosition(1, new Vector2(luk.position.x+k*Mathf.Sin(Angle/57.29578f), luk.position.y+k*Mathf.Cos(Angle/57.29578f)));
+					luk.GetComponent<LineRenderer>().SetPosition(1, new Vector2(luk.position.x+k*Mathf.Sin(Angle/Mathf.Rad2Deg), luk.position.y+k*Mathf.Cos(Angle/Mathf.Rad2Deg)));
 					// a stays true only if the drag block below skips this frame. press is then
 					// cleared, so leaving the region cancels the shot.
 					a=true;
@@ -114,11 +114,11 @@ public class fly : MonoBehaviour {
 				if (k<min_distance)k=min_distance;
 				if (k>max_distance)k=max_distance;
 				k+=GameObject.FindGameObjectWithTag("luk").GetComponent<lookatmause>().k;
-			transform.position= new Vector3(x+k*Mathf.Sin(Angle/57.29578f), y+k*Mathf.Cos(Angle/57.29578f), 0 );
+			transform.position= new Vector3(x+k*Mathf.Sin(Angle/Mathf.Rad2Deg), y+k*Mathf.Cos(Angle/Mathf.Rad2Deg), 0 );
 				// The string middle sits 0.8666666 beyond the arrow along the aim.
 				float kk=k;
 				kk+=0.8666666f;
-			GameObject.FindGameObjectWithTag("luk").GetComponent<LineRenderer>().SetPosition(1, new Vector3(x+kk*Mathf.Sin(Angle/57.29578f), y+kk*Mathf.Cos(Angle/57.29578f), 0 ));
+			GameObject.FindGameObjectWithTag("luk").GetComponent<LineRenderer>().SetPosition(1, new Vector3(x+kk*Mathf.Sin(Angle/Mathf.Rad2Deg), y+kk*Mathf.Cos(Angle/Mathf.Rad2Deg), 0 ));
 		}
 			if (a)press=false;
 	}

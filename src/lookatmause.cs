@@ -26,18 +26,18 @@ public class lookatmause : MonoBehaviour {
 						// Atan2(x, y) measures clockwise from +y, matching the sin-for-x,
 						// cos-for-y use elsewhere. A point straight left gives -90.
 						Angle=Mathf.Atan2(normPos.x-x, normPos.y-y);
-						Angle*=57.29578f;
+						Angle*=Mathf.Rad2Deg;
 
 						// Clamped to the range [min_angle, max_angle].
 						if (Angle>max_angle)Angle=max_angle;
 						if (Angle<min_angle)Angle=min_angle;
 			
 						transform.rotation=Quaternion.Euler(0,0,-Angle-addAngle);
-						transform.position= new Vector3(x+k*Mathf.Sin(Angle/57.29578f), y+k*Mathf.Cos(Angle/57.29578f), 0 );
+						transform.position= new Vector3(x+k*Mathf.Sin(Angle/Mathf.Rad2Deg), y+k*Mathf.Cos(Angle/Mathf.Rad2Deg), 0 );
 						float kk =0.9666667f;
 						// String ends sit at ±75 degrees from the aim, 0.9666667 units out.
-						GetComponent<LineRenderer>().SetPosition(0, new Vector2(transform.position.x+kk*Mathf.Sin((Angle+75)/57.29578f), transform.position.y+kk*Mathf.Cos((Angle+75)/57.29578f)));
-						GetComponent<LineRenderer>().SetPosition(2, new Vector2(transform.position.x+kk*Mathf.Sin((Angle-75)/57.29578f), transform.position.y+kk*Mathf.Cos((Angle-75)/57.29578f)));
+						GetComponent<LineRenderer>().SetPosition(0, new Vector2(transform.position.x+kk*Mathf.Sin((Angle+75)/Mathf.Rad2Deg), transform.position.y+kk*Mathf.Cos((Angle+75)/Mathf.Rad2Deg)));
+						GetComponent<LineRenderer>().SetPosition(2, new Vector2(transform.position.x+kk*Mathf.Sin((Angle-75)/Mathf.Rad2Deg), transform.position.y+kk*Mathf.Cos((Angle-75)/Mathf.Rad2Deg)));
 
 						kk =0.26666668f+GameObject.FindGameObjectWithTag("luk").GetComponent<lookatmause>().k;
 
@@ -53,7 +53,7 @@ public class lookatmause : MonoBehaviour {
 		if (!GameObject.FindGameObjectWithTag("strela").GetComponent<fly>().enabled)
 		{	
 			float kk =0.26666668f+k;
-			GameObject.FindGameObjectWithTag("luk").GetComponent<LineRenderer>().SetPosition(1, new Vector3(x+kk*Mathf.Sin(Angle/57.29578f), y+kk*Mathf.Cos(Angle/57.29578f), 0 ));
+			GameObject.FindGameObjectWithTag("luk").GetComponent<LineRenderer>().SetPosition(1, new Vector3(x+kk*Mathf.Sin(Angle/Mathf.Rad2Deg), y+kk*Mathf.Cos(Angle/Mathf.Rad2Deg), 0 ));
 		}
 	}
 }

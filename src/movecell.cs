@@ -30,7 +30,7 @@ public class movecell : MonoBehaviour {
 			Angle=Random.Range(90f-addangle, 90f+addangle);
 		// Static targets get no velocity from here.
 		if (!statik)
-		GetComponent<Rigidbody2D>().velocity=new Vector2(speed*Mathf.Sin(Angle/57.29578f), speed*Mathf.Cos(Angle/57.29578f));
+		GetComponent<Rigidbody2D>().velocity=new Vector2(speed*Mathf.Sin(Angle/Mathf.Rad2Deg), speed*Mathf.Cos(Angle/Mathf.Rad2Deg));
 	}
 	
 	IEnumerator wait() {
@@ -51,10 +51,10 @@ public class movecell : MonoBehaviour {
 
 			// Two touching targets are pushed directly apart, both at this target's speed.
 			Angle=Mathf.Atan2(other.transform.position.x-transform.position.x, other.transform.position.y-transform.position.y);
-			Angle*=57.29578f;
+			Angle*=Mathf.Rad2Deg;
 			Angle+=180f;
-		GetComponent<Rigidbody2D>().velocity=new Vector2(speed*Mathf.Sin(Angle/57.29578f), speed*Mathf.Cos(Angle/57.29578f));
-		other.GetComponent<Rigidbody2D>().velocity=new Vector2(speed*Mathf.Sin((Angle+180)/57.29578f), speed*Mathf.Cos((Angle+180)/57.29578f));
+		GetComponent<Rigidbody2D>().velocity=new Vector2(speed*Mathf.Sin(Angle/Mathf.Rad2Deg), speed*Mathf.Cos(Angle/Mathf.Rad2Deg));
+		other.GetComponent<Rigidbody2D>().velocity=new Vector2(speed*Mathf.Sin((Angle+180)/Mathf.Rad2Deg), speed*Mathf.Cos((Angle+180)/Mathf.Rad2Deg));
 		}
 	}
 }

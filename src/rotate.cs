@@ -25,7 +25,7 @@ public class rotate : MonoBehaviour {
 	void Update () {
 
 		Angle=Mathf.Atan2(rigd.velocity.x, rigd.velocity.y);
-		Angle*=57.29578f;
+		Angle*=Mathf.Rad2Deg;
 		// Keeps the arrow pointed along its velocity, using the same offset convention as fly.
 		transform.rotation=Quaternion.Euler(0,0,180-Angle-fly.addAngle);
 	}
