@@ -36,7 +36,7 @@ public class fly : MonoBehaviour {
 			if (q>a) PlayerPrefs.SetInt("bestscore",q);
 			GameObject.FindGameObjectWithTag("luk").GetComponent<lookatmause>().enabled=false;
 			GameObject.FindGameObjectWithTag("strela").GetComponent<fly>().enabled=false;
-			GameObject.FindGameObjectWithTag("GameOver").transform.position=new Vector2 (0,0);
+			GameObject.FindGameObjectWithTag("GameOver").transform.position=Vector2.zero;
 			GameObject.FindGameObjectWithTag("scoreval").GetComponent<Text>().text=q+"";
 			GameObject.FindGameObjectWithTag("bestscoreval").GetComponent<Text>().text=PlayerPrefs.GetInt("bestscore",0)+"";
 			GameObject[] gos = GameObject.FindGameObjectsWithTag("sled");

@@ -36,8 +36,8 @@ public class gameController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		GameObject.FindGameObjectWithTag("textstreli").GetComponent<Text>().text=(streli+"");
-		GameObject.FindGameObjectWithTag("text").GetComponent<Text>().text=(score+"");
+		GameObject.FindGameObjectWithTag("textstreli").GetComponent<Text>().text=streli+"";
+		GameObject.FindGameObjectWithTag("text").GetComponent<Text>().text=score+"";
 	}
 	public void addScore(int a) {
 		score+=a;
@@ -115,7 +115,7 @@ public class gameController : MonoBehaviour {
 	{
 		streli+=n;
 		GameObject b = GameObject.FindGameObjectWithTag("textscore");
-		b = (GameObject) Instantiate(b, GameObject.FindGameObjectWithTag("textstreli").transform.position, Quaternion.Euler(0,0,0));
+		b = (GameObject) Instantiate(b, GameObject.FindGameObjectWithTag("textstreli").transform.position, Quaternion.identity);
 		b.GetComponent<Text>().text="+"+n;
 		b.GetComponent<scoremove>().speed*=-1;
 		b.GetComponent<scoremove>().y=-0.5f;
@@ -142,7 +142,7 @@ public class gameController : MonoBehaviour {
 		if (score>a) PlayerPrefs.SetInt("bestscore",score);
 			// Counts game-overs; every third one shows an interstitial. Ads alternate between
 			// AdMob and Chartboost through banner2.
-			PlayerPrefs.SetInt ("banner", (PlayerPrefs.GetInt("banner", 0))+1);
+			PlayerPrefs.SetInt ("banner", PlayerPrefs.GetInt("banner", 0)+1);
 			if (PlayerPrefs.GetInt ("banner", 0) ==3)
 			
 			{

@@ -5,7 +5,7 @@ public class headrotate : MonoBehaviour {
 	public float k;
 	// Use this for initialization
 	void Start () {
-		(transform.GetChild(Random.Range(0, transform.childCount)).GetComponent<SpriteRenderer>()).enabled=true;
+		transform.GetChild(Random.Range(0, transform.childCount)).GetComponent<SpriteRenderer>().enabled=true;
 	}
 	
 	// Update is called once per frame

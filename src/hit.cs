@@ -11,7 +11,7 @@ public class hit : MonoBehaviour {
 		if (other.tag=="strela" && other.GetComponent<rotate>().enabled)
 		{
 			other.GetComponent<rotate>().enabled=false;
-			other.GetComponent<Rigidbody2D>().velocity=new Vector2(0,0);
+			other.GetComponent<Rigidbody2D>().velocity=Vector2.zero;
 			other.GetComponent<Renderer>().enabled=false;
 			// The stuck arrow sits in the target that carries movecell; strelaincell re-arms the arrow.
 			GameObject s = (GameObject) Instantiate(obj, other.transform.position, other.transform.rotation);

@@ -47,7 +47,7 @@ public class lookatmause : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 			if (Input.GetButton("Fire1") && GameObject.FindGameObjectWithTag("strela").GetComponent<fly>().press) {
-				look( (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition));
+				look(Camera.main.ScreenToWorldPoint(Input.mousePosition));
 			}
 		// While the arrow is away, the string middle rests 0.26666668 beyond k.
 		if (!GameObject.FindGameObjectWithTag("strela").GetComponent<fly>().enabled)

@@ -7,7 +7,7 @@ public class miss : MonoBehaviour {
 	{
 		// The arrow met the border: it stops and is re-armed as strelaincell re-arms it.
 		GetComponent<rotate>().enabled=false;
-		GetComponent<Rigidbody2D>().velocity=new Vector2(0,0);
+		GetComponent<Rigidbody2D>().velocity=Vector2.zero;
 		GetComponent<fly>().enabled=true;
 		GetComponent<DistanceJoint2D>().enabled=true;
 	}

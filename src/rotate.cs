@@ -36,7 +36,7 @@ public class rotate : MonoBehaviour {
 			// spawned every 1/k seconds.
 			if (enabled)
 			{
-				Quaternion spawnRotation = Quaternion.Euler(0,0,0);
+				Quaternion spawnRotation = Quaternion.identity;
 				Vector2 spawnPosition = new Vector2(transform.position.x, transform.position.y);
 				Instantiate(obj, spawnPosition, spawnRotation);
 			}

@@ -162,6 +162,7 @@ namespace UnityEngine {
 	public struct Vector2 {
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
+		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 	}
@@ -188,6 +189,7 @@ namespace UnityEngine {
 	// Kept as Euler angles, each in [0, 360).
 	public struct Quaternion {
 		public Vector3 eulerAngles;
+		public static Quaternion identity { get { return Euler(0, 0, 0); } }
 		public static Quaternion Euler(float x, float y, float z) {
 			return new Quaternion { eulerAngles = new Vector3((x % 360 + 360) % 360, (y % 360 + 360) % 360, (z % 360 + 360) % 360) };
 		}
