@@ -19,7 +19,7 @@ public class fly : MonoBehaviour {
 	public float distance;
 	public float min_distance;
 	public float max_distance;
-	bool a=false;
+	bool cancel=false;
 
 	void Start () {
 	
@@ -30,14 +30,14 @@ public class fly : MonoBehaviour {
 		if (GameObject.FindGameObjectWithTag("GameController").GetComponent<gameController>().streli==0)
 		{
 			GameObject.FindGameObjectWithTag("GameController").GetComponent<gameController>().BannerCheck();
-			int a = PlayerPrefs.GetInt("bestscore",0);
-			int q = GameObject.FindGameObjectWithTag("GameController").GetComponent<gameController>().score;
+			int best = PlayerPrefs.GetInt("bestscore",0);
+			int score = GameObject.FindGameObjectWithTag("GameController").GetComponent<gameController>().score;
 			// The stored best score only ever rises; a lower score leaves it unchanged.
-			if (q>a) PlayerPrefs.SetInt("bestscore",q);
+			if (score>best) PlayerPrefs.SetInt("bestscore",score);
 			GameObject.FindGameObjectWithTag("luk").GetComponent<lookatmause>().enabled=false;
 			GameObject.FindGameObjectWithTag("strela").GetComponent<fly>().enabled=false;
 			GameObject.FindGameObjectWithTag("GameOver").transform.position=Vector2.zero;
-			GameObject.FindGameObjectWithTag("scoreval").GetComponent<Text>().text=q+"";
+			GameObject.FindGameObjectWithTag("scoreval").GetComponent<Text>().text=score+"";
 			GameObject.FindGameObjectWithTag("bestscoreval").GetComponent<Text>().text=PlayerPrefs.GetInt("bestscore",0)+"";
 			GameObject[] gos = GameObject.FindGameObjectsWithTag("sled");
 			for(int i=0; i < gos.GetLength(0); i++)
@@ -98,14 +98,14 @@ public class fly : MonoBehaviour {
 					transform.position= new Vector2(luk.position.x+k*Mathf.Sin(Angle/Mathf.Rad2Deg), luk.position.y+k*Mathf.Cos(Angle/Mathf.Rad2Deg));
 					k+=0.8666666f;
 					luk.GetComponent<LineRenderer>().SetPosition(1, new Vector2(luk.position.x+k*Mathf.Sin(Angle/Mathf.Rad2Deg), luk.position.y+k*Mathf.Cos(Angle/Mathf.Rad2Deg)));
-					// a stays true only if the drag block below skips this frame. press is then
+					// cancel stays true only if the drag block below skips this frame. press is then
 					// cleared, so leaving the region cancels the shot.
-					a=true;
+					cancel=true;
 				}
 		if (press)
 		if (Input.GetButton("Fire1") && normPos.y < 0 && normPos.x < -5)
 		{
-				a=false;
+				cancel=false;
 				x = GameObject.FindGameObjectWithTag("luk").transform.position.x;
 				y = GameObject.FindGameObjectWithTag("luk").transform.position.y;
 				// Draw length is the pointer's distance from the bow plus distance, clamped, then
@@ -120,6 +120,6 @@ public class fly : MonoBehaviour {
 				kk+=0.8666666f;
 			GameObject.FindGameObjectWithTag("luk").GetComponent<LineRenderer>().SetPosition(1, new Vector3(x+kk*Mathf.Sin(Angle/Mathf.Rad2Deg), y+kk*Mathf.Cos(Angle/Mathf.Rad2Deg), 0 ));
 		}
-			if (a)press=false;
+			if (cancel)press=false;
 	}
 }

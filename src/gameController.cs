@@ -39,15 +39,15 @@ public class gameController : MonoBehaviour {
 		GameObject.FindGameObjectWithTag("textstreli").GetComponent<Text>().text=streli+"";
 		GameObject.FindGameObjectWithTag("text").GetComponent<Text>().text=score+"";
 	}
-	public void addScore(int a) {
-		score+=a;
+	public void addScore(int points) {
+		score+=points;
 		GameObject.FindGameObjectWithTag("achivment").GetComponent<GoogleAchievements>().UpdateAchievements("Score",score);
 		// At most one milestone is handled per call, even if a hit crosses two.
 		if (score>=bonusscore)
 		{
 			// A 50-point hit gives 12 arrows at a milestone, otherwise 10. Between milestones only
 			// 50-point hits give arrows (2).
-			if (a==50)addstreli(12);
+			if (points==50)addstreli(12);
 			else
 				addstreli(10);
 			// The target starts moving straight along +y with no random spread.
@@ -108,19 +108,19 @@ public class gameController : MonoBehaviour {
 			GameObject.FindGameObjectWithTag("textlevel").GetComponent<Text>().text=(level+1)+"";
 		}
 		else
-		if (a==50)
+		if (points==50)
 			addstreli(2);
 	}
 	void addstreli(int n)
 	{
 		streli+=n;
-		GameObject b = GameObject.FindGameObjectWithTag("textscore");
-		b = (GameObject) Instantiate(b, GameObject.FindGameObjectWithTag("textstreli").transform.position, Quaternion.identity);
-		b.GetComponent<Text>().text="+"+n;
-		b.GetComponent<scoremove>().speed*=-1;
-		b.GetComponent<scoremove>().y=-0.5f;
-		b.GetComponent<scoremove>().x=0f;
-		b.GetComponent<scoremove>().enabled=true;
+		GameObject popup = GameObject.FindGameObjectWithTag("textscore");
+		popup = (GameObject) Instantiate(popup, GameObject.FindGameObjectWithTag("textstreli").transform.position, Quaternion.identity);
+		popup.GetComponent<Text>().text="+"+n;
+		popup.GetComponent<scoremove>().speed*=-1;
+		popup.GetComponent<scoremove>().y=-0.5f;
+		popup.GetComponent<scoremove>().x=0f;
+		popup.GetComponent<scoremove>().enabled=true;
 	}
 	public void reverse() {
 		Transform cam = GameObject.FindGameObjectWithTag("MainCamera").transform;
@@ -133,13 +133,13 @@ public class gameController : MonoBehaviour {
 		GameObject.FindGameObjectWithTag("textRL").GetComponent<Text>().color=colLR;
 		LR*=-1;
 	}
-	public void load(string a) {
-		Application.LoadLevel(a);
+	public void load(string scene) {
+		Application.LoadLevel(scene);
 	}
 	public void BannerCheck() {
 		GameObject.FindGameObjectWithTag("achivment").GetComponent<GoogleLeaderboards>().UpdateLeaderboard("Score",score);
-		int a = PlayerPrefs.GetInt("bestscore",0);
-		if (score>a) PlayerPrefs.SetInt("bestscore",score);
+		int best = PlayerPrefs.GetInt("bestscore",0);
+		if (score>best) PlayerPrefs.SetInt("bestscore",score);
 			// Counts game-overs; every third one shows an interstitial. Ads alternate between
 			// AdMob and Chartboost through banner2.
 			PlayerPrefs.SetInt ("banner", PlayerPrefs.GetInt("banner", 0)+1);

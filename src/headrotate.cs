@@ -10,9 +10,9 @@ public class headrotate : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	float a=GameObject.FindGameObjectWithTag("luk").transform.rotation.eulerAngles.z;
+	float angle=GameObject.FindGameObjectWithTag("luk").transform.rotation.eulerAngles.z;
 	// Maps 0..360 to -180..180 so the head follows the bow without jumps, scaled down by k.
-	if (a>180) a-=360;
-		transform.rotation=Quaternion.Euler(0,0,a/k);
+	if (angle>180) angle-=360;
+		transform.rotation=Quaternion.Euler(0,0,angle/k);
 	}
 }

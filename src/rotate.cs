@@ -10,7 +10,7 @@ public class rotate : MonoBehaviour {
 	Renderer rend;
 	// Use this for initialization
 	void Start () {
-		StartCoroutine(asd());
+		StartCoroutine(trail());
 		rigd=GetComponent<Rigidbody2D>();
 	    fly=GetComponent<fly>();
 	rend=GetComponent<Renderer>();
@@ -30,7 +30,7 @@ public class rotate : MonoBehaviour {
 		transform.rotation=Quaternion.Euler(0,0,180-Angle-fly.addAngle);
 	}
 	
-	IEnumerator asd() {
+	IEnumerator trail() {
 		while(true) {
 			// Coroutines keep running while disabled, so trail spawning is gated here. One obj is
 			// spawned every 1/k seconds.

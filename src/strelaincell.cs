@@ -16,9 +16,9 @@ public class strelaincell : MonoBehaviour {
 		// After 1/k seconds this re-arms the arrow, moves the parent target to a new random spot,
 		// and removes itself.
 		yield return new WaitForSeconds(1f/k);
-		GameObject pq = GameObject.FindGameObjectWithTag("strela");
-		pq.GetComponent<fly>().enabled=true;
-		pq.GetComponent<DistanceJoint2D>().enabled=true;
+		GameObject strela = GameObject.FindGameObjectWithTag("strela");
+		strela.GetComponent<fly>().enabled=true;
+		strela.GetComponent<DistanceJoint2D>().enabled=true;
 		transform.parent.GetComponent<movecell>().rand();
 		Destroy(gameObject);
 	}
